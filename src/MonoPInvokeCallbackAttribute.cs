@@ -1,0 +1,11 @@
+using System;
+
+/// <summary>
+/// The type argument is accepted and discarded; only the attribute's presence on a method matters.
+/// </summary>
+public sealed class MonoPInvokeCallbackAttribute : Attribute
+{
+    public MonoPInvokeCallbackAttribute(Type type)
+    {
+    }
+}
