@@ -1,10 +1,6 @@
 using Advertisements.AdMob;
 using Advertisements.AudienceNetwork;
 using Advertisements.Web;
-using GameBase;
-using GameBase.Managers;
-using GooglePlayGames;
-using GooglePlayGames.BasicApi;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -225,10 +225,9 @@ public class Controller2d : EventListener, IWaterContactListener
 		DefaultCollider.enabled = false;
 		DefaultTrigger.enabled = false;
 		
-		// The magnitude factor is clamped to at least 0.5, so a light push still slides. Leftward
-		// input gives 0.5 times the sign. For example, input 0.3 gives 2500 × 0.5 × 0.3 = 375 N,
-		// and input -1 gives -1250 N.
-		MyRigidbody2D.AddForce(new Vector2((SlideForce * Mathf.Clamp(HorizontalMovement, 0.5f, 1) * Mathf.Clamp(HorizontalMovement, -1, 1)), 0));
+		// The magnitude factor is clamped to at least 0.5, so a light push still slides. For
+		// example, input 0.3 gives 2500 × 0.5 × 0.3 = 375 N, and input -1 gives -2500 N.
+		MyRigidbody2D.AddForce(new Vector2((SlideForce * Mathf.Clamp(Mathf.Abs(HorizontalMovement), 0.5f, 1) * Mathf.Clamp(HorizontalMovement, -1, 1)), 0));
 
 		// Waits one physics step so the added force shows up in the velocity before the loop tests
 		// it for zero.

@@ -2,7 +2,7 @@ using UnityEngine;
 
 using UnityEngine.UI;
 
-public class DeviceInput : ExtendedBehaviour {
+public class DeviceInput : EventListener {
     public void Update() {
         if ( Input.GetKeyDown(KeyCode.Escape) ) {
             // Escape returns to scene 0 from any other scene and quits only from scene 0.
@@ -11,6 +11,12 @@ public class DeviceInput : ExtendedBehaviour {
             } else {
                 Application.Quit();
             }
+        }
+    }
+
+    public override void OnEvent(object Sender, EventManager.Events TypeOfEvent, object Param = null) {
+        if ( EventManager.Events.HandheldVibrate == TypeOfEvent && GameSettings.VibrationEnabled ) {
+            Handheld.Vibrate();
         }
     }
 }

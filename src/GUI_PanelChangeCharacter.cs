@@ -30,4 +30,13 @@ public class GUI_PanelChangeCharacter : GUI_Panels.GUI_Panel {
             Button.ChangeRewardService();
         }
     }
+
+    public override void OnEvent(object Sender, EventManager.Events TypeOfEvent, object Param = null) {
+        // The chosen character becomes the active one and is saved at once.
+        if ( EventManager.Events.CharacterChange == TypeOfEvent ) {
+            PersistManager PersistManager = GameManager.GetPersistManager();
+            PersistManager.Data.Settings.ActiveCharacter = Character;
+            PersistManager.Persist();
+        }
+    }
 }

@@ -425,16 +425,15 @@ public class GameManager : MonoBehaviour
 		{
 			// Every star is stored as StarType.LevelCompleted, so stars can only be told apart by
 			// their multiplier.
-			Stars.Add(new PersistScore.Star(PersistScore.Star.StarType.LevelCompleted, _Config_Level.TimeBonusMultiplier));
-			FinalScore = (int) Math.Floor( FinalScore * _Config_Level.TimeBonusMultiplier );
+			Stars.Add(new PersistScore.Star(PersistScore.Star.StarType.LevelCompleted, _Config_Level.CoinBonusMultiplier));
+			FinalScore = (int) Math.Floor( FinalScore * _Config_Level.CoinBonusMultiplier );
 		}
 
 		//if level completed in time bonus time limit
 		if (LevelDuration <= _Config_Level.TimeBonusLimit)
 		{
-			// This is the time condition, but it applies CoinBonusMultiplier.
-			Stars.Add(new PersistScore.Star(PersistScore.Star.StarType.LevelCompleted, _Config_Level.CoinBonusMultiplier));
-			FinalScore = (int) Math.Floor( FinalScore * _Config_Level.CoinBonusMultiplier );
+			Stars.Add(new PersistScore.Star(PersistScore.Star.StarType.LevelCompleted, _Config_Level.TimeBonusMultiplier));
+			FinalScore = (int) Math.Floor( FinalScore * _Config_Level.TimeBonusMultiplier );
 
 			//Add time bonus
 			if (LevelDuration < _Config_Level.TimeBonusLimit)

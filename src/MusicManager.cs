@@ -60,13 +60,11 @@ public class MusicManager : AudioManager
         MyAudioSource.volume = 0;
         MyAudioSource.Play();
 
-        StartCoroutine(_TurnMusicOn());
+        StartCoroutine("_TurnMusicOn");
     }
 
     private IEnumerator _TurnMusicOff()
     {
-        // Stopping by name only affects coroutines started by name; those here are started from
-        // the enumerator, so the fade in may keep running.
         StopCoroutine("_TurnMusicOn");
         MusicTurningOff = true;
 
@@ -126,7 +124,7 @@ public class MusicManager : AudioManager
         {
             StopCoroutine("_SwitchMusic");
             MusicTurningOff = false;
-            StartCoroutine(_TurnMusicOff());
+            StartCoroutine("_TurnMusicOff");
 
             // Waits for the fade out so the clip is swapped in silence.
             while (MusicTurningOff)
@@ -138,7 +136,7 @@ public class MusicManager : AudioManager
             MyAudioSource.clip = Clip;
             MyAudioSource.Play();
 
-            StartCoroutine(_TurnMusicOn());
+            StartCoroutine("_TurnMusicOn");
         }
     }
 
@@ -173,7 +171,7 @@ public class MusicManager : AudioManager
         }
         else if (TypeOfEvent == EventManager.Events.Died)
         {
-            StartCoroutine(_TurnMusicOff());
+            StartCoroutine("_TurnMusicOff");
         }
         else if (TypeOfEvent == EventManager.Events.GameOver || TypeOfEvent == EventManager.Events.TimeOver)
         {
@@ -182,7 +180,7 @@ public class MusicManager : AudioManager
         }
         else if (TypeOfEvent == EventManager.Events.Respawn)
         {
-            StartCoroutine(_TurnMusicOn());
+            StartCoroutine("_TurnMusicOn");
         }
         else if(TypeOfEvent == EventManager.Events.MusicSwitch)
         {

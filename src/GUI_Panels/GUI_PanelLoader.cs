@@ -3,7 +3,7 @@ using UnityEngine;
 namespace GUI_Panels
 {
     /// <summary>
-    /// Loading overlay: hidden at start, shown on the Load event and never hidden again here.
+    /// Loading overlay: hidden at start, shown when a load starts and never hidden again here.
     /// </summary>
     public class GUI_PanelLoader : EventListener
     {
@@ -19,7 +19,7 @@ namespace GUI_Panels
         {
             switch (TypeOfEvent)
             {
-                case EventManager.Events.Load:
+                case EventManager.Events.LoadLevelStart:
                     Content.SetActive(true);
                     break;
             }
