@@ -294,6 +294,9 @@ namespace UnityEngine
 			foreach (Component Part in Components.ToArray())
 			{
 				Engine.Ended(Part);
+			}
+			foreach (Component Part in Components)
+			{
 				Part.Destroyed = true;
 			}
 			if (null != transform.parent)
