@@ -68,6 +68,7 @@ namespace Example
 			GUI_PanelLevels Levels = Add<GUI_PanelLevels>(Panel);
 			Levels.Navigation = Add<Animator>(Make("Navigation"));
 			Levels.TabFlowerText = Add<Animator>(Make("TabFlowerText"));
+			Clickable("PlayButton", null, Levels.Show);
 
 			GameObject Choice = Make("ControlChoicePanel");
 			GUI_PanelTouchControlChoice ChoicePanel = Add<GUI_PanelTouchControlChoice>(Choice);
@@ -288,6 +289,7 @@ namespace Example
 		private static void Controls(Controller2d Controller)
 		{
 			GameObject Canvas = Make("TouchCanvas");
+			Add<Animator>(Canvas);
 			GameObject Stick = Make("Joystick", Canvas.transform, 150f, 150f);
 			SimpleJoystick Joystick = Add<SimpleJoystick>(Stick);
 			Joystick.joystickSizeFolder = Add<RectTransform>(Stick);
@@ -454,7 +456,7 @@ namespace Example
 			Change.Character = global::Player.Characters.Evy;
 			Change.TextWithAds = Label("ChangeWithAds", Change.transform, "Watch an ad to play Evy");
 			Change.TextWithoutAds = Label("ChangeWithoutAds", Change.transform, "Play Evy");
-			Add<GUI_Button_Event_Trigger>(Clickable("ChangeCharacter", Change.transform, null).gameObject).Event = EventManager.Events.CharacterChange;
+			Button ChangeCharacter = Clickable("ChangeCharacter", Change.transform, null);
 
 			GUI_PanelFacebookThanks Thanks = Add<GUI_PanelFacebookThanks>(Make("ThanksPanel"));
 			Add<GUI_Button_FacebookShareThanks>(Clickable("ThanksContinue", Thanks.transform, null).gameObject);
@@ -471,7 +473,7 @@ namespace Example
 			Complete.SharePanel = Share;
 			Complete.InvitePanel = Invite;
 			Complete.ChangeCharPannel = Change;
-			Change.GetComponentInChildren<Button>().onClick.AddListener(Complete.LoadNextLevel);
+			ChangeCharacter.onClick.AddListener(delegate { EventManager.GetInstance().RaiseEvent(ChangeCharacter, EventManager.Events.CharacterChange); Complete.LoadNextLevel(); });
 			Clickable("NextLevel", Complete.transform, Complete.LoadNextLevel);
 			Clickable("Restart", Complete.transform, Manager.RestartLevel);
 			Add<ConfettiSheet>(Make("ConfettiSheet")).Particles = Confetti("SheetParticles");

@@ -291,9 +291,14 @@ namespace UnityEngine
 			{
 				Child.gameObject.End();
 			}
-			foreach (Component Part in Components.ToArray())
+			// Every component hears OnDestroy while its siblings are still there, as in the engine.
+			Component[] Parts = Components.ToArray();
+			foreach (Component Part in Parts)
 			{
 				Engine.Ended(Part);
+			}
+			foreach (Component Part in Parts)
+			{
 				Part.Destroyed = true;
 			}
 			if (null != transform.parent)
