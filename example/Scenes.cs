@@ -454,7 +454,7 @@ namespace Example
 			Change.Character = global::Player.Characters.Evy;
 			Change.TextWithAds = Label("ChangeWithAds", Change.transform, "Watch an ad to play Evy");
 			Change.TextWithoutAds = Label("ChangeWithoutAds", Change.transform, "Play Evy");
-			Add<GUI_Button_Event_Trigger>(Clickable("ChangeCharacter", Change.transform, null).gameObject).Event = EventManager.Events.CharacterChange;
+			Clickable("ChangeCharacter", Change.transform, null);
 
 			GUI_PanelFacebookThanks Thanks = Add<GUI_PanelFacebookThanks>(Make("ThanksPanel"));
 			Add<GUI_Button_FacebookShareThanks>(Clickable("ThanksContinue", Thanks.transform, null).gameObject);
@@ -471,7 +471,8 @@ namespace Example
 			Complete.SharePanel = Share;
 			Complete.InvitePanel = Invite;
 			Complete.ChangeCharPannel = Change;
-			Change.GetComponentInChildren<Button>().onClick.AddListener(Complete.LoadNextLevel);
+			// The new character is saved first, so the next level loads rather than the prompt again.
+			Change.GetComponentInChildren<Button>().onClick.AddListener(delegate { EventManager.GetInstance().RaiseEvent(null, EventManager.Events.CharacterChange); Complete.LoadNextLevel(); });
 			Clickable("NextLevel", Complete.transform, Complete.LoadNextLevel);
 			Clickable("Restart", Complete.transform, Manager.RestartLevel);
 			Add<ConfettiSheet>(Make("ConfettiSheet")).Particles = Confetti("SheetParticles");

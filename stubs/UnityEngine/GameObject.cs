@@ -291,9 +291,14 @@ namespace UnityEngine
 			{
 				Child.gameObject.End();
 			}
-			foreach (Component Part in Components.ToArray())
+			// The parts stay reachable from each other until every one has heard OnDestroy.
+			Component[] Parts = Components.ToArray();
+			foreach (Component Part in Parts)
 			{
 				Engine.Ended(Part);
+			}
+			foreach (Component Part in Parts)
+			{
 				Part.Destroyed = true;
 			}
 			if (null != transform.parent)
