@@ -68,6 +68,11 @@ namespace Example
 		private static AdvertisementResult PageAnswer = AdvertisementResult.Finished;
 
 		/// <summary>
+		/// The direction of the last run (1 right, -1 left), held during a slide.
+		/// </summary>
+		private static float Running = 1f;
+
+		/// <summary>
 		/// Starts scene 0 with the options given as pairs: --platform desktop|android|web,
 		/// --device desktop|handheld, --ads default|family|disabled, --ad-result
 		/// finished|skipped|failed, --friends id,id,...|cancel, --data FOLDER.
@@ -82,6 +87,7 @@ namespace Example
 			Log.Clear();
 			Settings.AdPolicy = Settings.AdPolicys.Default;
 			PageAnswer = AdvertisementResult.Finished;
+			Running = 1f;
 			for (int Index = 0; Index + 1 < Options.Length; Index += 2)
 			{
 				Option(Options[Index], Options[Index + 1]);
@@ -139,7 +145,8 @@ namespace Example
 		}
 
 		/// <summary>
-		/// Runs the commands: right SECONDS, left SECONDS, jump, slide, click NAME, esc, wait
+		/// Runs the commands: right SECONDS, left SECONDS, jump, slide (down while holding the last
+		/// run direction), click NAME, esc, wait
 		/// SECONDS, stroke X1 Y1 X2 Y2 SECONDS, tap X Y, stick X SECONDS, press NAME, slider NAME
 		/// VALUE, background, foreground.
 		/// </summary>
@@ -152,7 +159,8 @@ namespace Example
 				{
 					case "right":
 					case "left":
-						Engine.SetAxis("Horizontal", "right" == Command ? 1f : -1f);
+						Running = "right" == Command ? 1f : -1f;
+						Engine.SetAxis("Horizontal", Running);
 						Engine.Run(Number(Commands, ++Index));
 						Engine.SetAxis("Horizontal", 0f);
 						break;
@@ -161,8 +169,10 @@ namespace Example
 						Engine.Frame();
 						break;
 					case "slide":
+						Engine.SetAxis("Horizontal", Running);
 						Engine.SetAxis("Vertical", -1f);
 						Engine.Run(0.1f);
+						Engine.SetAxis("Horizontal", 0f);
 						Engine.SetAxis("Vertical", 0f);
 						break;
 					case "click":

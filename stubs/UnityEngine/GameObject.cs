@@ -291,9 +291,13 @@ namespace UnityEngine
 			{
 				Child.gameObject.End();
 			}
+			// Every part hears OnDestroy while its siblings are still there, as in the engine.
 			foreach (Component Part in Components.ToArray())
 			{
 				Engine.Ended(Part);
+			}
+			foreach (Component Part in Components)
+			{
 				Part.Destroyed = true;
 			}
 			if (null != transform.parent)
