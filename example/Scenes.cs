@@ -17,13 +17,18 @@ namespace Example
 {
 	/// <summary>
 	/// Builds the game's scenes in code, as the scene files would hold them, with blank placeholder
-	/// art and clips: the menu (0), two playable levels and a last, non-playing scene.
+	/// art and clips: the menu (0), ten playable levels and a last, non-playing scene.
 	/// </summary>
 	public static class Scenes
 	{
 		public const int GroundLayer = 8;
 		public const int PlayerLayer = 9;
 		public const int GoldLayer = 10;
+
+		/// <summary>
+		/// More than fit on one page of the level select.
+		/// </summary>
+		public const int PlayableLevels = 10;
 
 		/// <summary>
 		/// The rows of a level: the run from start to finish, the hazards and the moving things.
@@ -34,15 +39,18 @@ namespace Example
 		public static void Register()
 		{
 			Engine.AddScene(Menu);
-			Engine.AddScene(delegate { Level(1); });
-			Engine.AddScene(delegate { Level(2); });
+			for (int Index = 1; Index <= PlayableLevels; Index++)
+			{
+				int Number = Index;
+				Engine.AddScene(delegate { Level(Number); });
+			}
 			Engine.AddScene(End);
 		}
 
 		private static void Config(float TimeLimit)
 		{
 			Config_Level Config = Add<Config_Level>(Make("Config"));
-			for (int Index = 0; Index < 4; Index++)
+			for (int Index = 0; Index < PlayableLevels + 2; Index++)
 			{
 				Config_Level.Level Level = new Config_Level.Level();
 				Level.Index = Index;

@@ -12,19 +12,36 @@ public class LevelSelectTests : GameTest
 		Assert.Equal(Open, Find<Button>(Name).interactable);
 	}
 
+	private string Dots()
+	{
+		string Sprites = string.Empty;
+		foreach (GUI_PaginationPage Dot in Host.Find("Pagination").GetComponentsInChildren<GUI_PaginationPage>())
+		{
+			Sprites += " " + Dot.GetComponent<Image>().sprite.name;
+		}
+		return Sprites.Trim();
+	}
+
 	[Fact]
 	public void ACompletedLevelShowsItsStarsAndOpensTheNext()
 	{
 		Start();
 		AssertLevel("Level1", "NoStars", "1", true);
 		AssertLevel("Level2", "Lock", string.Empty, false);
-		Assert.Equal(0f, Find<Image>("Level3").color.a);
-		Assert.False(Find<Button>("Level3").interactable);
 		Assert.False(Find<Button>("HighscoreButton").interactable);
 		Assert.Equal("HighscoreInactive", Find<Image>("HighscoreButton").sprite.name);
-		Assert.Equal("PageInactive", Find<Image>("NextPage").sprite.name);
+		Assert.Equal("PageActive", Find<Image>("NextPage").sprite.name);
 		Assert.False(Find<Button>("PreviousPage").interactable);
-		Assert.Equal("DotActive", Find<Image>("PageDot").sprite.name);
+		Assert.Equal("DotActive DotInactive", Dots());
+
+		Play("click", "NextPage");
+		AssertLevel("Level1", "Lock", string.Empty, false);
+		Assert.Equal(0f, Find<Image>("Level2").color.a);
+		Assert.False(Find<Button>("Level2").interactable);
+		Assert.False(Find<Button>("NextPage").interactable);
+		Assert.Equal("DotInactive DotActive", Dots());
+		Play("click", "PreviousPage");
+		AssertLevel("Level1", "NoStars", "1", true);
 
 		Play("click", "Level1", "wait", "2", "click", "Activation", "wait", "3", "right", "1", "click", "HowToPlayClose", "right", "4");
 		Teleport(90f, 1f);
