@@ -294,16 +294,7 @@ namespace UnityEngine
 		{
 			foreach (Component Part in Target.Components.ToArray())
 			{
-				MonoBehaviour Behaviour = Part as MonoBehaviour;
-				if (null != Behaviour)
-				{
-					Behaviour.StopAllCoroutines();
-					if (Behaviour.Live)
-					{
-						Behaviour.Live = false;
-						Send(Behaviour, "OnDisable");
-					}
-				}
+				Quiet(Part);
 			}
 			foreach (Transform Child in Target.transform.Children.ToArray())
 			{
@@ -314,7 +305,10 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void Ended(Component Part)
+		/// <summary>
+		/// Stops the component's coroutines and sends OnDisable if it was enabled.
+		/// </summary>
+		private static void Quiet(Component Part)
 		{
 			MonoBehaviour Behaviour = Part as MonoBehaviour;
 			if (null != Behaviour)
@@ -326,6 +320,11 @@ namespace UnityEngine
 					Send(Behaviour, "OnDisable");
 				}
 			}
+		}
+
+		internal static void Ended(Component Part)
+		{
+			Quiet(Part);
 			if (Part.Awoken)
 			{
 				Send(Part, "OnDestroy");
