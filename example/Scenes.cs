@@ -192,7 +192,7 @@ namespace Example
 			Potion<DoubleScorePotion>("DoubleScorePotion", 20f, 5f);
 			Gold(22f, 1f);
 			Gold(24f, 1f);
-			Potion<ExtraLifePotion>("ExtraLifePotion", 28f, 0f);
+			Potion<ExtraLifePotion>("ExtraLifePotion", 28f, 3f);
 			Potion<ExtraTimePotion>("ExtraTimePotion", 32f, 10f);
 			GoldMagnetPotion Magnet = Potion<GoldMagnetPotion>("GoldMagnetPotion", 36f, 5f);
 			Magnet.GoldLayerMask = 1 << GoldLayer;
@@ -353,17 +353,16 @@ namespace Example
 		{
 			GameObject Gold = Trigger("Coin", x, y, 0.5f, 0.5f);
 			Gold.layer = GoldLayer;
-			Add<Animator>(Gold);
 			Sound(Gold, 0.5f);
-			Figure("CoinSprite", Gold.transform);
+			Add<Animator>(Figure("CoinSprite", Gold.transform));
 			Add<Coin>(Gold);
 		}
 
 		private static T Potion<T>(string Name, float x, float Duration) where T : Potion
 		{
 			GameObject Bottle = Trigger(Name, x, 1f, 0.5f, 0.5f);
-			Add<Animator>(Bottle);
 			Sound(Bottle, 0.5f);
+			Add<Animator>(Figure(Name + "Sprite", Bottle.transform));
 			T Potion = Add<T>(Bottle);
 			Potion.Duration = Duration;
 			return Potion;
@@ -376,6 +375,7 @@ namespace Example
 			GameObject Fire = Trigger("Flames", 20f, y, 1f, 2f);
 			Add<Animator>(Fire);
 			Sound(Fire, 1f);
+			Add<Obstacles.Fire.Trigger>(Fire);
 			Flames Flames = Add<Flames>(Fire);
 			Flames.MinTimeInterval = 1f;
 			Flames.MaxTimeInterval = 2f;
