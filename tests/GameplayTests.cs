@@ -16,6 +16,19 @@ public class GameplayTests : GameTest
 		return Find<Text>("NotificationText").text;
 	}
 
+	/// <summary>
+	/// Puts the player into the hazard of the hazards row at x and waits until it kills.
+	/// </summary>
+	private void DieAt(float x)
+	{
+		Teleport(x, 31f);
+		for (int Wait = 0; Wait < 30 && !Player.IsDead; Wait++)
+		{
+			Play("wait", "0.1");
+		}
+		Assert.True(Player.IsDead);
+	}
+
 	[Fact]
 	public void CoinsCountOnceAndHideAfterTheirAnimationAndSound()
 	{
@@ -97,11 +110,27 @@ public class GameplayTests : GameTest
 	}
 
 	[Fact]
-	public void ThePlayerRidesAPlatformAndStepsOff()
+	public void PlatformsMoveAndCarryThePlayerUntilItStepsOff()
 	{
 		StartLevel();
 		Transform Step = Host.Find("StepPlatform").transform;
-		Play("wait", "1");
+		string[] Movers = { "LoopPlatform", "MovingElement", "PingPong" };
+		float[] From = { 10f, 45f, 57f }, To = { 16f, 50f, 60f };
+		float[] Least = { 99f, 99f, 99f }, Most = { 0f, 0f, 0f };
+		for (int Wait = 0; Wait < 8; Wait++)
+		{
+			Play("wait", "0.5");
+			for (int Index = 0; Index < Movers.Length; Index++)
+			{
+				Least[Index] = Mathf.Min(Least[Index], Host.Find(Movers[Index]).transform.position.x);
+				Most[Index] = Mathf.Max(Most[Index], Host.Find(Movers[Index]).transform.position.x);
+			}
+		}
+		for (int Index = 0; Index < Movers.Length; Index++)
+		{
+			Assert.InRange(Least[Index], From[Index] - 0.05f, From[Index] + 0.8f);
+			Assert.InRange(Most[Index], To[Index] - 0.8f, To[Index] + 0.05f);
+		}
 		Assert.Equal(62f, Step.position.y);
 
 		Teleport(30f, 63.3f);
@@ -140,17 +169,16 @@ public class GameplayTests : GameTest
 		Animator Animator = Player.GetComponent<Animator>();
 		Renderer Figure = Player.RendererIvy.GetComponent<Renderer>();
 		float[] Places = { 10f, 20f, 30f, 40f, 50f, 60f, 70f, 80f };
-		int[] Kinds = { 2, 2, 3, 0, 0, -1, -1, 0 };
+		int Burn = GameConstants.Animations.Params.TypeOfDeath.Values.Burn;
+		int Poison = GameConstants.Animations.Params.TypeOfDeath.Values.Poison;
+		int Plain = GameConstants.Animations.Params.TypeOfDeath.Values.Default;
+		int Hidden = GameConstants.Animations.Params.TypeOfDeath.Values.None;
+		int[] Kinds = { Burn, Burn, Poison, Plain, Plain, Hidden, Hidden, Plain };
 		for (int Index = 0; Index < Places.Length; Index++)
 		{
-			Teleport(Places[Index], 31f);
-			for (int Wait = 0; Wait < 30 && !Player.IsDead; Wait++)
-			{
-				Play("wait", "0.1");
-			}
-			Assert.True(Player.IsDead);
+			DieAt(Places[Index]);
 			Assert.Equal(Kinds[Index], Animator.GetInteger("TypeOfDeath"));
-			Assert.Equal(Kinds[Index] >= 0, Figure.enabled);
+			Assert.Equal(Hidden != Kinds[Index], Figure.enabled);
 			if (40f == Places[Index])
 			{
 				Assert.Equal(new Vector3(40f, 36f, 0f), Player.transform.position);
@@ -169,5 +197,20 @@ public class GameplayTests : GameTest
 			Play("wait", "2");
 		}
 		Assert.Equal(8, Count("Respawn"));
+	}
+
+	[Fact]
+	public void ThePlantAndTheWaspTakeThePlayerAgainAfterTheRespawn()
+	{
+		StartLevel();
+		Player.Lives = 9;
+		foreach (float Place in new float[] { 60f, 60f, 72f, 72f })
+		{
+			DieAt(Place);
+			Assert.False(Player.RendererIvy.GetComponent<Renderer>().enabled);
+			Play("wait", "3.6");
+		}
+		Assert.Equal(2, Count("WaspTake"));
+		Assert.Equal(5, Player.Lives);
 	}
 }
