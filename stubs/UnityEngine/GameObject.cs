@@ -291,9 +291,13 @@ namespace UnityEngine
 			{
 				Child.gameObject.End();
 			}
+			// Every part is told before any is gone, so OnDestroy still finds its neighbours.
 			foreach (Component Part in Components.ToArray())
 			{
 				Engine.Ended(Part);
+			}
+			foreach (Component Part in Components.ToArray())
+			{
 				Part.Destroyed = true;
 			}
 			if (null != transform.parent)
