@@ -146,9 +146,8 @@ namespace Example
 
 		/// <summary>
 		/// Runs the commands: right SECONDS, left SECONDS, jump, slide (down while holding the last
-		/// run direction), click NAME, esc, wait
-		/// SECONDS, stroke X1 Y1 X2 Y2 SECONDS, tap X Y, stick X SECONDS, press NAME, slider NAME
-		/// VALUE, background, foreground.
+		/// run direction), click NAME, esc, wait SECONDS, stroke X1 Y1 X2 Y2 SECONDS, tap X Y,
+		/// stick X SECONDS, press NAME, slider NAME VALUE, background, foreground.
 		/// </summary>
 		public static void Run(params string[] Commands)
 		{

@@ -306,7 +306,6 @@ namespace Example
 			GameObject Buttons = Make("TouchButtons", Canvas.transform);
 			Add<RectTransform>(Buttons);
 			Add<ControlButtonSizeFolder>(Buttons).Joystick = Joystick;
-			Add<Animator>(Canvas);
 			ControlSwitch Switch = Add<ControlSwitch>(Canvas);
 			Switch.Joystick = Joystick;
 			Switch.JumpButton = Clickable("JumpButton", Buttons.transform, null);
