@@ -548,7 +548,7 @@ namespace Example
 			Score.LevelText = Label(Name + "Level", Panel.transform, "Level {0}");
 			Score.ScoreText = Label(Name + "Score", Panel.transform, "{0:0}");
 			Score.TimeText = Label(Name + "Time", Panel.transform, "{0:mm:ss}");
-			Clickable(Name + "Menu", Panel.transform, GameManager.GetInstance().DisplayMenu);
+			Clickable(Name + "Menu", Panel.transform, delegate { GameManager.GetInstance().DisplayMenu(); });
 			return Score;
 		}
 

@@ -223,16 +223,14 @@ namespace UnityEngine
 		public static bool visible = true;
 	}
 
+	/// <summary>
+	/// The console is the standard error stream.
+	/// </summary>
 	public static class Debug
 	{
-		public static bool Quiet = true;
-
 		public static void Log(object Message)
 		{
-			if (!Quiet)
-			{
-				Console.WriteLine(Message);
-			}
+			Console.Error.WriteLine(Message);
 		}
 	}
 

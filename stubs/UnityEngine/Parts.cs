@@ -21,7 +21,6 @@ namespace UnityEngine
 		public void SetBool(string Name, bool Value) { Parameters[Name] = Value; }
 		public void SetFloat(string Name, float Value) { Parameters[Name] = Value; }
 		public void SetInteger(string Name, int Value) { Parameters[Name] = Value; }
-		public bool GetBool(string Name) { return Parameters.ContainsKey(Name) && (bool)Parameters[Name]; }
 		public float GetFloat(string Name) { return Parameters.ContainsKey(Name) ? (float)Parameters[Name] : 0f; }
 		public int GetInteger(string Name) { return Parameters.ContainsKey(Name) ? (int)Parameters[Name] : 0; }
 

@@ -18,12 +18,6 @@ namespace UnityEngine
 			set { LocalPosition = null == _Parent ? value : value - _Parent.position; }
 		}
 
-		public Vector3 localPosition
-		{
-			get { return LocalPosition; }
-			set { LocalPosition = value; }
-		}
-
 		public Transform parent
 		{
 			get { return _Parent; }
@@ -33,16 +27,6 @@ namespace UnityEngine
 		public Transform root
 		{
 			get { return null == _Parent ? this : _Parent.root; }
-		}
-
-		public int childCount
-		{
-			get { return Children.Count; }
-		}
-
-		public Transform GetChild(int Index)
-		{
-			return Children[Index];
 		}
 
 		/// <summary>
