@@ -27,7 +27,7 @@ public class FacebookTests : GameTest
 
 		Manager.GetAdvertisementManager().GetAdvertisementService(false).Show(Results.Add);
 		Assert.Equal(new[] { AdvertisementResult.Finished, AdvertisementResult.Finished }, Results);
-		Assert.True(new PersistManager().Data.Facebook.Liked);
+		Assert.True(Saved.Facebook.Liked);
 
 		// A page that answers later.
 		Engine.WebPage = null;
@@ -48,12 +48,12 @@ public class FacebookTests : GameTest
 		Play("click", "TimeOverAd");
 		Assert.Equal("Try again", Find<Text>("TimeOverAd").text);
 		Assert.DoesNotContain("AddTime", Host.Log);
-		Assert.Equal(new[] { "a", "b" }, new PersistManager().Data.Facebook.Invites);
+		Assert.Equal(new[] { "a", "b" }, Saved.Facebook.Invites);
 
 		FB.PickedFriends = new List<string> { "a", "b", "c", "d", "e" };
 		Play("click", "TimeOverAd");
 		Assert.Contains("AddTime", Host.Log);
-		Assert.Equal(new[] { "a", "b", "c", "d", "e" }, new PersistManager().Data.Facebook.Invites);
+		Assert.Equal(new[] { "a", "b", "c", "d", "e" }, Saved.Facebook.Invites);
 	}
 
 	[Fact]

@@ -28,6 +28,14 @@ public abstract class GameTest : IDisposable
 		get { return GameManager.GetInstance(); }
 	}
 
+	/// <summary>
+	/// The data as saved in the test's folder now.
+	/// </summary>
+	protected static PersistData Saved
+	{
+		get { return new PersistManager().Data; }
+	}
+
 	protected Player Player
 	{
 		get { return Host.Player; }

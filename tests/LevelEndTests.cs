@@ -34,7 +34,6 @@ public class LevelEndTests : GameTest
 		Teleport(90f, 1f);
 
 		Assert.Equal(new string[] { "LevelComplete", "EffectsConfettiSheetStart", "Highscore" }, Host.Log.GetRange(Host.Log.Count - 3, 3));
-		PersistData Saved = new PersistManager().Data;
 		PersistScore Score = Saved.Scores[0];
 		float Limit = Manager.GetLevelConfig().TimeBonusLimit;
 		// 13 coins, coin star x2, time star x1.5, then the share of the limit left as bonus.

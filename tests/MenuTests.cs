@@ -8,11 +8,6 @@ using Xunit;
 
 public class MenuTests : GameTest
 {
-	private static PersistData Saved
-	{
-		get { return new PersistManager().Data; }
-	}
-
 	private static int SlideSounds()
 	{
 		return Object.FindObjectsOfType<Transform>().Count(delegate (Transform Part) { return "One shot audio" == Part.name; });
