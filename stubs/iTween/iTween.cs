@@ -51,29 +51,13 @@ public static class iTween
 		Runner Tween = Target.AddComponent<Runner>();
 		Tween.Kind = Runner.Kinds.Move;
 
-		if (Args.ContainsKey("path") && Args["path"] != null)
+		if (Args.ContainsKey("path"))
 		{
 			Tween.PathTransforms = (Transform[])Args["path"];
 		}
-		else if (Args.ContainsKey("position"))
-		{
-			object Position = Args["position"];
-			if (Position is Transform)
-			{
-				Tween.PathTransforms = new Transform[] { (Transform)Position };
-			}
-			else if (Position is Vector2)
-			{
-				Tween.PathPoints = new Vector3[] { (Vector3)(Vector2)Position };
-			}
-			else
-			{
-				Tween.PathPoints = new Vector3[] { (Vector3)Position };
-			}
-		}
 		else
 		{
-			throw new ArgumentException("iTween.MoveTo needs a \"path\" or a \"position\".");
+			Tween.PathPoints = new Vector3[] { (Vector3)Args["position"] };
 		}
 
 		ReadCommon(Tween, Args);
