@@ -26,12 +26,6 @@ namespace Facebook.Unity
 	public static class FB
 	{
 		/// <summary>
-		/// Host setting: whether the SDK can start (true unless set otherwise); when false, Init
-		/// never reports.
-		/// </summary>
-		public static bool Reachable = true;
-
-		/// <summary>
 		/// Host setting: the friends the player picks in every app-request dialog.
 		/// </summary>
 		public static List<string> PickedFriends = new List<string>();
@@ -58,11 +52,6 @@ namespace Facebook.Unity
 		/// </summary>
 		public static void Init(Action OnInitComplete)
 		{
-			if (!Reachable)
-			{
-				return;
-			}
-
 			Initialized = true;
 			if (OnInitComplete != null)
 			{
@@ -138,7 +127,6 @@ namespace Facebook.Unity
 		public static void Reset()
 		{
 			Initialized = false;
-			Reachable = true;
 			PickedFriends = new List<string>();
 			CancelNextDialog = false;
 			NextDialogError = null;

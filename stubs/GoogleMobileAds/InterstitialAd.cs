@@ -45,11 +45,6 @@ namespace GoogleMobileAds.Api
 		/// </summary>
 		public static int ShownCount;
 
-		/// <summary>
-		/// For the host: the request of the last load.
-		/// </summary>
-		public static AdRequest LastRequest;
-
 		private readonly string AdUnitId;
 		private bool Loaded;
 		private bool Destroyed;
@@ -68,8 +63,6 @@ namespace GoogleMobileAds.Api
 		/// </summary>
 		public void LoadAd(AdRequest request)
 		{
-			LastRequest = request;
-
 			if (Destroyed || string.IsNullOrEmpty(AdUnitId))
 			{
 				Loaded = false;
@@ -114,12 +107,11 @@ namespace GoogleMobileAds.Api
 		}
 
 		/// <summary>
-		/// For the host: clears ShownCount and LastRequest.
+		/// For the host: clears ShownCount.
 		/// </summary>
 		public static void Reset()
 		{
 			ShownCount = 0;
-			LastRequest = null;
 		}
 	}
 }

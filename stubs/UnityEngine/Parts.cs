@@ -71,11 +71,6 @@ namespace UnityEngine
 		public float pitch = 1f;
 		public bool loop;
 
-		/// <summary>
-		/// How often a clip was started on this source, one-shots included.
-		/// </summary>
-		public int PlayCount;
-
 		public bool isPlaying
 		{
 			get
@@ -93,7 +88,6 @@ namespace UnityEngine
 			Playing = true;
 			Paused = false;
 			Started = Time.realtimeSinceStartup;
-			PlayCount++;
 		}
 
 		public void Stop()
@@ -122,7 +116,7 @@ namespace UnityEngine
 
 		public void PlayOneShot(AudioClip Clip, float VolumeScale = 1f)
 		{
-			PlayCount++;
+			PlayClipAtPoint(Clip, transform.position, volume * VolumeScale);
 		}
 
 		/// <summary>
