@@ -22,7 +22,6 @@ namespace UnityEngine
 		public Vector2 velocity;
 		public float mass = 1f;
 		public float gravityScale = 1f;
-		public float friction = 0.6f;
 		public RigidbodyInterpolation2D interpolation;
 
 		public void AddForce(Vector2 Value)
@@ -112,6 +111,11 @@ namespace UnityEngine
 	{
 		public static Vector2 gravity = new Vector2(0, -9.81f);
 
+		/// <summary>
+		/// The ground's friction coefficient.
+		/// </summary>
+		private const float Friction = 0.6f;
+
 		private static Dictionary<long, Collider2D[]> Touching = new Dictionary<long, Collider2D[]>();
 
 		public static Collider2D OverlapCircle(Vector2 Point, float Radius, int LayerMask)
@@ -191,7 +195,7 @@ namespace UnityEngine
 			}
 			if (Blocked < 0)
 			{
-				float Slowing = Body.friction * Math.Abs(gravity.y) * Body.gravityScale * Step;
+				float Slowing = Friction * Math.Abs(gravity.y) * Body.gravityScale * Step;
 				Body.velocity.x = Math.Abs(Body.velocity.x) <= Slowing ? 0f : Body.velocity.x - Math.Sign(Body.velocity.x) * Slowing;
 			}
 		}
