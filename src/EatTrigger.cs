@@ -15,9 +15,7 @@ public class EatTrigger : EventListener
             IsActive = true;
             MyAudioSource.Play();
             MyAnimator.SetTrigger(GameConstants.Animations.Triggers.Eat);
-            // GetComponentInChildren also searches this object, so it can return MyAnimator
-            // instead of the child's.
-            gameObject.GetComponentInChildren<Animator>().SetTrigger(GameConstants.Animations.Triggers.Eat);
+            MyTransform.GetChild(0).GetComponent<Animator>().SetTrigger(GameConstants.Animations.Triggers.Eat);
             Player.ReceiveDamage(this, new FatalDamage(Damage.Type.Eat));
         }
     }

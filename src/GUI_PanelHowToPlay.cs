@@ -57,8 +57,9 @@ public class GUI_PanelHowToPlay : GUI_Panels.GUI_Panel {
     }
 
     public override void OnEvent(object Sender, EventManager.Events TypeOfEvent, object Param = null) {
-        // Deactivated variants ignore the event, so only the matching tutorial opens.
-        if(gameObject.activeSelf && TypeOfEvent == EventManager.Events.ShowHowToPlay) {
+        // Deactivated variants ignore the event, so only the matching tutorial opens, and only
+        // until it has been seen once.
+        if(gameObject.activeSelf && TypeOfEvent == EventManager.Events.ShowHowToPlay && GameDataReader.GetSettings().ShowHowToPlay) {
             Show();
         }
     }   

@@ -33,6 +33,9 @@ public class GameManager : MonoBehaviour
 
 	private bool LevelCompleted = false;
 
+	// The part of this scene's PlayTime already added to TotalPlayTime.
+	private float CountedPlayTime = 0.0f;
+
 	private static GameManager _Instance = null;
 
 	public static bool IsQuiting
@@ -181,16 +184,23 @@ public class GameManager : MonoBehaviour
 	{
 		_IsQuiting = true;
 
-		// The time since the last load is added here and again on pause and level completion, so
-		// one stretch of play can be counted more than once.
-		GetPersistManager().Data.TotalPlayTime += PlayTime;
+		AddPlayTime();
 		GetPersistManager().Persist();
 	}
 
 	public void OnApplicationPause ()
 	{
-		GetPersistManager().Data.TotalPlayTime += PlayTime;
+		AddPlayTime();
 		GetPersistManager().Persist();
+	}
+
+	/// <summary>
+	/// Adds the play time since it was last added, so each stretch of play is counted once.
+	/// </summary>
+	private void AddPlayTime ()
+	{
+		GetPersistManager().Data.TotalPlayTime += PlayTime - CountedPlayTime;
+		CountedPlayTime = PlayTime;
 	}
 
 	/**
@@ -452,7 +462,7 @@ public class GameManager : MonoBehaviour
 			GetPersistManager().Data.HighestLevel = Application.loadedLevel;
 		}
 
-		GetPersistManager().Data.TotalPlayTime += PlayTime;
+		AddPlayTime();
 		GetPersistManager().Persist();
 
 		//Refresh GameDataReader for new scores
@@ -584,6 +594,7 @@ public class GameManager : MonoBehaviour
 		}
 
 		LevelCompleted = false;
+		CountedPlayTime = 0.0f;
 
 		EventManager.GetInstance().RaiseEvent( null, EventManager.Events.LoadLevelDone);
 	}

@@ -84,8 +84,11 @@ public class SoundEffectsManager : AudioManager
             if (null != e)
             {
                 e.Stop();
-                // Reverses the scaling from set up, but a saved volume of 0 divides by zero.
-                e.volume /= SoundEffectsVolume;
+                // Reverses the scaling from set up; skipped at a saved volume of 0.
+                if (0f != SoundEffectsVolume)
+                {
+                    e.volume /= SoundEffectsVolume;
+                }
             }
         });
     }

@@ -115,7 +115,7 @@ public class GameplayTests : GameTest
 		StartLevel();
 		Transform Step = Host.Find("StepPlatform").transform;
 		string[] Movers = { "LoopPlatform", "MovingElement", "PingPong" };
-		float[] From = { 10f, 45f, 57f }, To = { 16f, 50f, 60f };
+		float[] From = { 10f, 45f, 60f }, To = { 16f, 50f, 63f };
 		float[] Least = { 99f, 99f, 99f }, Most = { 0f, 0f, 0f };
 		for (int Wait = 0; Wait < 8; Wait++)
 		{
@@ -188,6 +188,11 @@ public class GameplayTests : GameTest
 				ParticleEmitter Bubbles = Object.FindObjectOfType<ParticleEmitter>();
 				Assert.Equal(Player.transform.position, Bubbles.transform.position);
 				Assert.InRange(Bubbles.Emitted, 1, 2);
+			}
+			if (60f == Places[Index])
+			{
+				Assert.Null(Host.Find("Bubbles"));
+				Assert.Contains("Eat", Find<Animator>("EatingPlantHead").Triggers);
 			}
 			if (70f == Places[Index])
 			{

@@ -71,6 +71,13 @@ public class MenuTests : GameTest
 		Assert.Equal(GameManager.GameState.Playing, Manager.CurrentState);
 		Assert.Equal(1f, Time.timeScale);
 		Assert.False(Saved.Settings.ShowHowToPlay);
+
+		// Once seen, a second pass of its trigger neither shows it nor pauses.
+		int Shown = Find<Animator>("HowToPlayTouch").Triggers.Count;
+		Play("left", "1", "right", "1");
+		Assert.Equal(2, Host.Log.FindAll(e => e == "ShowHowToPlay").Count);
+		Assert.Equal(Shown, Find<Animator>("HowToPlayTouch").Triggers.Count);
+		Assert.Equal(GameManager.GameState.Playing, Manager.CurrentState);
 	}
 
 	[Fact]
@@ -147,14 +154,17 @@ public class MenuTests : GameTest
 		Assert.Null(Host.Find("Ivy"));
 	}
 
-	private static int Fit(int FontSize, float Width, float Height)
+	private static int Fit(int FontSize, float Width, float Height, Texture Image = null)
 	{
 		GUIStyle Style = new GUIStyle();
 		Style.fontSize = FontSize;
-		IEnumerator Fitting = Style.FitText("Hello", new Rect(0f, 0f, Width, Height));
+		GUIContent Content = new GUIContent("Hello", string.Empty);
+		Content.image = Image;
+		IEnumerator Fitting = Style.FitText(Content, new Rect(0f, 0f, Width, Height));
 		while (Fitting.MoveNext())
 		{
 		}
+		Assert.Same(Image, Content.image);
 		Vector2 Size = Style.CalcSize(new GUIContent("Hello", string.Empty));
 		Assert.True(Size.x <= Width && Size.y <= Height);
 		return Style.fontSize;
@@ -164,11 +174,13 @@ public class MenuTests : GameTest
 	public void FittingGrowsOrShrinksTheFontUntilTheTextFits()
 	{
 		Assert.Equal(33, Fit(12, 100f, 40f));
-		Assert.InRange(Fit(60, 100f, 40f), 30, 33);
+		Assert.Equal(33, Fit(60, 100f, 40f));
+		// The image scales with the font: 26 * 2.5 + 40 * 26 / 30 wide is the largest that fits.
+		Assert.Equal(26, Fit(30, 100f, 40f, new Texture2D(40, 10)));
 	}
 
 	[Fact]
-	public void PlayTimeIsAddedOnPauseAndOnLevelCompletion()
+	public void PlayTimeIsCountedOnceOverPausesAndLevelCompletion()
 	{
 		StartLevel();
 		Play("background");
@@ -176,9 +188,13 @@ public class MenuTests : GameTest
 		Assert.True(Paused > 2f);
 		Assert.Equal(Paused, Saved.TotalPlayTime, 1);
 
+		Play("wait", "2", "foreground");
+		Assert.True(Manager.PlayTime > Paused + 1f);
+		Assert.Equal(Manager.PlayTime, Saved.TotalPlayTime, 1);
+
 		Teleport(88f, 1f);
 		Play("right", "1");
 		Assert.Contains("LevelComplete", Host.Log);
-		Assert.Equal(Paused + Manager.PlayTime, Saved.TotalPlayTime, 1);
+		Assert.Equal(Manager.PlayTime, Saved.TotalPlayTime, 3);
 	}
 }

@@ -49,9 +49,8 @@ namespace Extentions
 			{
 				Vector2 TextSize = FontStyle.CalcSize(Content);
 				
-				// The image is counted only after the font size has moved away from its starting
-				// value; on the first pass it is not included.
-				if (HasImage && FontStyle.fontSize != StartFontSize)
+				// The image is counted at every size, scaled along with the font.
+				if (HasImage)
 				{
 					// Example: start size 20 with a 64x32 image; at size 15 the scale is 0.75 and
 					// 48x24 is added to the text size.
@@ -89,10 +88,9 @@ namespace Extentions
 					}
 					
 				}
-				else if (TypeOfResize == TypeOfOperation.Downscale)
+				else if (TypeOfResize == TypeOfOperation.Downscale && false == Fit)
 				{
-					// Shrinking steps once more after a fit is found, so the loop ends one size
-					// smaller than the first size that fit.
+					// Shrinking steps down until the first size that fits.
 					FontStyle.fontSize--;
 				}
 

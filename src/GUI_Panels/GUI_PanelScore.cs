@@ -111,8 +111,7 @@ namespace GUI_Panels
         
         protected override void OnBeforeShow()
         {
-            // Without a score nothing is filled in, but OnAfterShow still reads Score for the
-            // tween.
+            // Without a score nothing is filled in.
             if (null == this.Score)
             {
                 return;
@@ -135,6 +134,11 @@ namespace GUI_Panels
 
         protected override void OnAfterShow()
         {
+            if (null == this.Score)
+            {
+                return;
+            }
+
             // Counts the score up from 0; ignoretimescale keeps it running under a paused time
             // scale.
             Hashtable ht = new Hashtable(); 

@@ -72,6 +72,11 @@ namespace UnityEngine
 			return null;
 		}
 
+		public Transform GetChild(int Index)
+		{
+			return Children[Index];
+		}
+
 		internal void TakeOver(Transform Previous)
 		{
 			CopyFrom(Previous);

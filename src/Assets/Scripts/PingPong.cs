@@ -22,10 +22,9 @@ namespace Assets.Scripts
         {
             while(true)
             {
-                // The sign flips before each trip, so the first trip goes opposite to the
-                // Direction set in the inspector.
-                Direction *= -1;
+                // The first trip goes along the Direction set in the inspector.
                 yield return StartCoroutine(Travel());
+                Direction *= -1;
             }
         }
 

@@ -88,7 +88,7 @@ namespace Gameplay.Behaviour
 
 	private IEnumerator _WaitForMovementToFinish()
 	{
-	    yield return new WaitForSeconds(Time);
+	    yield return new WaitForSeconds(Delay + Time);
 
 	    IsMoving = false;
 	}

@@ -41,8 +41,7 @@ namespace Obstacles.Water
         {
             if (TypeOfEvent == EventManager.Events.Respawn && null != _BubblesParticalSystem)
             {
-                // Only the component is destroyed; the instantiated object stays in the scene.
-                Destroy(_BubblesParticalSystem);
+                Destroy(_BubblesParticalSystem.gameObject);
                 _BubblesParticalSystem = null;
             }
         }

@@ -67,9 +67,8 @@ namespace Gameplay.Items.Behaviour
 
         private IEnumerator _WaitForMovementToFinish()
         {
-            // Delay is not added here, so with a Delay above zero IsMoving can clear before the
-            // tween has ended.
-            yield return new WaitForSeconds(Time);
+            // The tween starts after Delay.
+            yield return new WaitForSeconds(Delay + Time);
             IsMoving = false;
         }
     }
