@@ -74,8 +74,8 @@ namespace Example
 
 		/// <summary>
 		/// Starts scene 0 with the options given as pairs: --platform desktop|android|web,
-		/// --device desktop|handheld, --ads default|family|disabled, --ad-result
-		/// finished|skipped|failed, --friends id,id,...|cancel, --data FOLDER.
+		/// --device desktop|handheld, --ads default|family|disabled, --facebook share|invite|both,
+		/// --ad-result finished|skipped|failed, --friends id,id,...|cancel, --data FOLDER.
 		/// </summary>
 		public static void Begin(params string[] Options)
 		{
@@ -86,6 +86,8 @@ namespace Example
 			FB.Reset();
 			Log.Clear();
 			Settings.AdPolicy = Settings.AdPolicys.Default;
+			Settings.FacebookSettings.SharingEnabled = false;
+			Settings.FacebookSettings.InvitingEnabled = false;
 			PageAnswer = AdvertisementResult.Finished;
 			Running = 1f;
 			for (int Index = 0; Index + 1 < Options.Length; Index += 2)
@@ -111,6 +113,10 @@ namespace Example
 					break;
 				case "--ads":
 					Settings.AdPolicy = (Settings.AdPolicys)Enum.Parse(typeof(Settings.AdPolicys), Value, true);
+					break;
+				case "--facebook":
+					Settings.FacebookSettings.SharingEnabled = "share" == Value || "both" == Value;
+					Settings.FacebookSettings.InvitingEnabled = "invite" == Value || "both" == Value;
 					break;
 				case "--ad-result":
 					Advertisement.NextResult = (ShowResult)Enum.Parse(typeof(ShowResult), Value, true);

@@ -464,14 +464,20 @@ namespace Example
 			Change.Character = global::Player.Characters.Evy;
 			Change.TextWithAds = Label("ChangeWithAds", Change.transform, "Watch an ad to play Evy");
 			Change.TextWithoutAds = Label("ChangeWithoutAds", Change.transform, "Play Evy");
-			Button ChangeCharacter = Clickable("ChangeCharacter", Change.transform, null);
+			Add<GUI_Button_Event_Trigger>(Clickable("ChangeCharacter", Change.transform, Change.LoadNextLevel).gameObject).Event = EventManager.Events.CharacterChange;
 
 			GUI_PanelFacebookThanks Thanks = Add<GUI_PanelFacebookThanks>(Make("ThanksPanel"));
 			Add<GUI_Button_FacebookShareThanks>(Clickable("ThanksContinue", Thanks.transform, null).gameObject);
 			GUI_PanelFacebook Share = Prompt("SharePanel", GUI_PanelFacebook.FacebookEvents.Share, Thanks);
 			Add<GUI_Button_Event_Trigger>(Clickable("Share", Share.transform, null).gameObject).Event = EventManager.Events.FacebookSharedEvent;
 			GUI_PanelFacebook Invite = Prompt("InvitePanel", GUI_PanelFacebook.FacebookEvents.Invite, Thanks);
-			Clickable("InviteFriends", Invite.transform, delegate { new FacebookInviteService().Show(delegate (AdvertisementResult Result) { }); });
+			Clickable("InviteFriends", Invite.transform, delegate
+			{
+				if (FacebookInviteService.IsSupported())
+				{
+					new FacebookInviteService().Show(delegate (AdvertisementResult Result) { });
+				}
+			});
 
 			GUI_PanelComplete Complete = ScorePanel<GUI_PanelComplete>("CompletePanel");
 			Complete.TypeOfScore = GUI_PanelScore.TypesOfScore.LatestScore;
@@ -481,7 +487,6 @@ namespace Example
 			Complete.SharePanel = Share;
 			Complete.InvitePanel = Invite;
 			Complete.ChangeCharPannel = Change;
-			ChangeCharacter.onClick.AddListener(delegate { EventManager.GetInstance().RaiseEvent(ChangeCharacter, EventManager.Events.CharacterChange); Complete.LoadNextLevel(); });
 			Clickable("NextLevel", Complete.transform, Complete.LoadNextLevel);
 			Clickable("Restart", Complete.transform, Manager.RestartLevel);
 			Add<ConfettiSheet>(Make("ConfettiSheet")).Particles = Confetti("SheetParticles");
