@@ -86,9 +86,6 @@ public abstract class GameTest : IDisposable
 	{
 		Exception[] Errors = Engine.Errors.ToArray();
 		Engine.Reset();
-		Settings.AdPolicy = Settings.AdPolicys.Default;
-		Settings.FacebookSettings.SharingEnabled = false;
-		Settings.FacebookSettings.InvitingEnabled = false;
 		if (Directory.Exists(DataPath))
 		{
 			Directory.Delete(DataPath, true);
