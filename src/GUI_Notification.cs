@@ -25,11 +25,11 @@ public class GUI_Notification : GUIBehaviour
     {
         if ( EventManager.Events.DisplayNotification == TypeOfEvent && Param is Notification )
         {
-            Values = (Notification)Param;
             // A notification that does not replace the current one is dropped while another is
             // shown, not queued.
-            if ( ! Active || Values.ReplacesActiveNotification )
+            if ( ! Active || ((Notification)Param).ReplacesActiveNotification )
             {
+                Values = (Notification)Param;
                 if ( Active )
                 {
                     // StopCoroutine by name works only because the coroutine was started by the

@@ -93,6 +93,7 @@ public class MusicManager : AudioManager
     private IEnumerator _TurnMusicOn()
     {
         StopCoroutine("_TurnMusicOff");
+        MusicTurningOff = false;
 
         while (MyAudioSource.volume < MusicVolume)
         {
@@ -142,9 +143,13 @@ public class MusicManager : AudioManager
 
     private IEnumerator _PlayDoubleScore(float Duration)
     {
-        // The current clip is remembered so the music can return to it after the double score.
-        NextClip = MyAudioSource.clip;
-        StartCoroutine(_SwitchMusic(DoubleScoreMusic));
+        // The current clip is remembered so the music can return to it after the double score; a
+        // double score that comes while one plays keeps its music and only starts the wait anew.
+        if (!DoubleScoreIsPlaying)
+        {
+            NextClip = MyAudioSource.clip;
+            StartCoroutine(_SwitchMusic(DoubleScoreMusic));
+        }
         // Set after starting the switch, since _SwitchMusic checks it first and would just store
         // the clip otherwise.
         DoubleScoreIsPlaying = true;
@@ -169,7 +174,7 @@ public class MusicManager : AudioManager
         {
             StopAudio();
         }
-        else if (TypeOfEvent == EventManager.Events.Died)
+        else if (TypeOfEvent == EventManager.Events.Died && Sender is Player)
         {
             StartCoroutine("_TurnMusicOff");
         }
@@ -189,7 +194,8 @@ public class MusicManager : AudioManager
         else if (TypeOfEvent == EventManager.Events.DoubleScore)
         {
             // Param must be the duration in seconds as a float, or the cast throws.
-            StartCoroutine(_PlayDoubleScore((float)Param));
+            StopCoroutine("_PlayDoubleScore");
+            StartCoroutine("_PlayDoubleScore", (float)Param);
         }
     }
 }

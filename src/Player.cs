@@ -129,7 +129,7 @@ public class Player : Unit
     {
 	gameObject.SetActive(true);
 	// Detaches the player from any platform it was parented to before it is placed at the start.
-	MyTransform.SetParent(MyTransform.root);
+	MyTransform.SetParent(null);
 	MyTransform.position = StartPosition;
 	StartCoroutine(_Initialize());
     }

@@ -46,7 +46,11 @@ public class SoundEffectsManager : AudioManager
     {
         foreach (var Source in AudioSources)
         {
-            Run.Invoke(Source);
+            // Sources destroyed since the list was built are skipped.
+            if (null != Source)
+            {
+                Run.Invoke(Source);
+            }
         }
     }
 
@@ -80,7 +84,6 @@ public class SoundEffectsManager : AudioManager
     {
         Excecute(e =>
         {
-            // Sources destroyed since the list was built are skipped here only.
             if (null != e)
             {
                 e.Stop();

@@ -75,7 +75,7 @@ public class Wasp : MovingTransform
             MyTransform.position = Path[0].position;
             Start();
         }
-        else if (TypeOfEvent == EventManager.Events.Died)
+        else if (TypeOfEvent == EventManager.Events.Died && Sender is Player)
         {
             PlayerIsDead = true;
         }

@@ -150,6 +150,25 @@ public class LevelEndTests : GameTest
 		Assert.Equal("Level 1", Text("GameoverLevel"));
 		Assert.Equal("0", Text("GameoverScore"));
 		Assert.Equal(new DateTime().AddSeconds(Manager.PlayTime).ToString("mm:ss"), Text("GameoverTime"));
+
+		// Out of time while dying: the restart's running time ends the death, and the panel shows
+		// again with the values of then.
+		Play("click", "GameoverRestart", "wait", "2", "click", "Activation", "wait", "3");
+		float Over = 0f;
+		EventManager.GetInstance().AddListener(delegate (object Sender, EventManager.Events TypeOfEvent, object Param)
+		{
+			if (EventManager.Events.GameOver == TypeOfEvent)
+			{
+				Over = Manager.PlayTime;
+			}
+		});
+		Player.Lives = 1;
+		Teleport(10f, 31f);
+		Manager.GetLevelConfig().TimeBonusLimit = Manager.PlayTime;
+		Play("wait", "1.5");
+		Assert.Equal(2, Host.Log.FindAll(e => e == "TimeOver").Count);
+		Play("click", "GameoverRestart", "wait", "1");
+		Assert.Equal(new DateTime().AddSeconds(Over).ToString("mm:ss"), Text("GameoverTime"));
 	}
 
 	[Fact]

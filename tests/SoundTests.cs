@@ -31,19 +31,25 @@ public class SoundTests : GameTest
 		Assert.Equal(1f, AudioListener.volume);
 		Assert.Equal(0.4f, Find<AudioSource>("CoinSound").volume, 3);
 		Assert.False(Music.isPlaying);
-		Play("wait", "2");
-		AssertMusic("Music", 0.5f);
+		Play("wait", "1");
+		Assert.InRange(Music.volume, 0.01f, 0.49f);
 
-		Teleport(18f, 1f);
-		Play("right", "0.5", "wait", "2");
-		AssertMusic("DoubleScoreMusic", 0.5f);
-		Play("wait", "5");
-		AssertMusic("Music", 0.5f);
-
+		// A switch while the music still fades in.
 		Teleport(58f, 1f);
 		Play("right", "0.6", "wait", "2");
 		AssertMusic("CaveMusic", 0.5f);
 		Play("left", "0.8", "wait", "2");
+		AssertMusic("Music", 0.5f);
+
+		// A second double score while the first one's music plays keeps it to its own end.
+		Object.Instantiate(Host.Find("DoubleScorePotion")).transform.position = new Vector3(150f, 1f, 0f);
+		Teleport(18f, 1f);
+		Play("right", "0.5", "wait", "2");
+		AssertMusic("DoubleScoreMusic", 0.5f);
+		Teleport(150f, 1f);
+		Play("wait", "4");
+		AssertMusic("DoubleScoreMusic", 0.5f);
+		Play("wait", "4");
 		AssertMusic("Music", 0.5f);
 	}
 

@@ -85,7 +85,7 @@ namespace Effects
 
 	    Excecute((e) => { e.time = 0f; });
 
-	    StartCoroutine(Simulate());
+	    StartCoroutine("Simulate");
 	}
 
 	public void Stop()
@@ -94,7 +94,7 @@ namespace Effects
 
 	    _ParticleSystem.Stop();
 
-	    StopCoroutine("StartCoroutine");
+	    StopCoroutine("Simulate");
 	}
 
 	private IEnumerator Simulate()

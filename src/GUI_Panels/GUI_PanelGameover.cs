@@ -15,16 +15,23 @@ namespace GUI_Panels
         public Text ScoreText;
 
         public Text TimeText;
+
+        private string OriginalLevelText, OriginalScoreText, OriginalTimeText;
         
         protected override void OnBeforeShow()
         {
-			// The label text is overwritten with the formatted result, so a second show finds no
-			// placeholder and keeps the first values.
-			this.LevelText.text = string.Format(this.LevelText.text, Application.loadedLevel);
-			this.ScoreText.text = string.Format(this.ScoreText.text, this.Player.Coins);
+			// The label formats are kept from the first show, so every show fills in fresh values.
+			if (null == this.OriginalLevelText)
+			{
+				this.OriginalLevelText = this.LevelText.text;
+				this.OriginalScoreText = this.ScoreText.text;
+				this.OriginalTimeText = this.TimeText.text;
+			}
+			this.LevelText.text = string.Format(this.OriginalLevelText, Application.loadedLevel);
+			this.ScoreText.text = string.Format(this.OriginalScoreText, this.Player.Coins);
 			// Play time in seconds becomes a DateTime from zero, e.g. 75 seconds gives 00:01:15
 			// for a time format.
-			this.TimeText.text  = string.Format(this.TimeText.text, new DateTime().AddSeconds(this.GameManager.PlayTime));
+			this.TimeText.text  = string.Format(this.OriginalTimeText, new DateTime().AddSeconds(this.GameManager.PlayTime));
 
             IRewardButton RewardButton = base.gameObject.GetComponentOfTypeInChildren<IRewardButton>();
             if (RewardButton != null) 

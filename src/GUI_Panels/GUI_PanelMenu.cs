@@ -105,9 +105,13 @@ namespace GUI_Panels
         {
             this.IsPlaying = true;
             AudioSource.PlayClipAtPoint(SlideAudioClip, transform.position, Volume);
-            // The flag clears after the clip length, which is scaled time and so stays set while
-            // the time scale is zero.
-            yield return new WaitForSeconds(SlideAudioClip.length);
+            // The flag clears after the clip length in real time, so it also clears while the
+            // time scale is zero.
+            float StartTime = Time.realtimeSinceStartup;
+            while (Time.realtimeSinceStartup < StartTime + SlideAudioClip.length)
+            {
+                yield return null;
+            }
             this.IsPlaying = false;
         }
 

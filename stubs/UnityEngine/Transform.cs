@@ -34,10 +34,6 @@ namespace UnityEngine
 		/// </summary>
 		public void SetParent(Transform Parent)
 		{
-			if (Parent == this)
-			{
-				Parent = null;
-			}
 			bool WasActive = gameObject.activeInHierarchy;
 			Vector3 World = position;
 			if (null != _Parent)

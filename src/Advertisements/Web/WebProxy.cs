@@ -118,18 +118,19 @@ namespace Advertisements.Web
         }
 
         /// <summary>
-        /// Tries to invoke the callback function and sets it to null afterwards.
+        /// Clears the callback function and tries to invoke it.
         /// </summary>
         /// <param name="Result">The result value passed to the callback function.</param>
         private void ExecuteCallback(AdvertisementResult Result)
         {
-            if (_Callback != null)
-            {
-                _Callback(Result);
-            }
-            // Clearing after the call makes each callback run at most once, so a repeated or late
-            // page message finds no callback and does nothing.
+            // Clearing before the call makes each callback run at most once, so a repeated or late
+            // page message finds no callback and does nothing, and a callback set by the call stays.
+            Action<AdvertisementResult> Callback = _Callback;
             _Callback = null;
+            if (Callback != null)
+            {
+                Callback(Result);
+            }
         }
     }
 }

@@ -96,10 +96,10 @@ namespace Collectables.Potions
                         {
                             Interceptor.Intercept(Target, MoveSpeed);
                         }
+                        // Waits one fixed step per newly handled collider, so the work of many new
+                        // colliders is spread over several steps.
+                        yield return new WaitForFixedUpdate();
                     }
-                    // Waits one fixed step per collider, so many colliders in range spread the
-                    // work over several steps and can push the loop past ActiveUntil.
-                    yield return new WaitForFixedUpdate();
                 }
 
                 yield return new WaitForFixedUpdate();

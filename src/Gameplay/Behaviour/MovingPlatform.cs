@@ -15,7 +15,7 @@ namespace Gameplay.Behaviour
 	{
 	    if (StopOnPlayerDie)
 	    {
-		if (EventManager.Events.Died == TypeOfEvent)
+		if (EventManager.Events.Died == TypeOfEvent && Sender is Player)
 		{
 		    PlayerIsDead = true;
 		    

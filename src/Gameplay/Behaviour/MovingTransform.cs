@@ -62,7 +62,7 @@ namespace Gameplay.Behaviour
 	public virtual void OnTriggerStay2D(Collider2D Other)
 	{
 	    // A player-triggered platform runs the path once, without a loop type. IsMoving blocks a
-	    // restart for Time seconds.
+	    // restart for Delay and Time seconds.
 	    if (TriggeredByPlayer && !IsMoving)
 	    {
 		IsMoving = true;

@@ -13,7 +13,9 @@ namespace UI.Notifications
             // An ExitTime of zero or less keeps the notification visible until Hide is called.
             if ( ExitTime > 0 )
             {
-                StartCoroutine(HideOnExitTime());
+                // An earlier hide timer is stopped, so the time counts from this show.
+                StopCoroutine("HideOnExitTime");
+                StartCoroutine("HideOnExitTime");
             }
         }
 
