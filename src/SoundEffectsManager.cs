@@ -84,14 +84,11 @@ public class SoundEffectsManager : AudioManager
     {
         Excecute(e =>
         {
-            if (null != e)
+            e.Stop();
+            // Reverses the scaling from set up; skipped at a saved volume of 0.
+            if (0f != SoundEffectsVolume)
             {
-                e.Stop();
-                // Reverses the scaling from set up; skipped at a saved volume of 0.
-                if (0f != SoundEffectsVolume)
-                {
-                    e.volume /= SoundEffectsVolume;
-                }
+                e.volume /= SoundEffectsVolume;
             }
         });
     }
