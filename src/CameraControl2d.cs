@@ -40,11 +40,11 @@ public class CameraControl2d : EventListener
         Camera Camera        = this.GetComponent<Camera>();
         float camSize        = Camera.orthographicSize;
         // Half the view width is orthographic size times aspect: size 5 at 16:9 gives about 8.9.
-        float camVerticalExtent = camSize * Camera.aspect;
+        float camHorizontalExtent = camSize * Camera.aspect;
 
         // Shrinks the area by half the view each way, so the camera centre keeps the view inside;
         // an area narrower than the view gives an inverted rectangle.
-        this.BoundRect = Rect.MinMaxRect(minX + camVerticalExtent, minY + camSize, maxX - camVerticalExtent, maxY - camSize);
+        this.BoundRect = Rect.MinMaxRect(minX + camHorizontalExtent, minY + camSize, maxX - camHorizontalExtent, maxY - camSize);
     }
 
     public void Update()
