@@ -11,7 +11,7 @@ public class FollowTransform : ExtendedBehaviour, IFollowTransform
     /// Holds -1 when nothing is followed, otherwise the instance ID of the carrier. Only one
     /// carrier can hold the object at a time.
     /// </summary>
-    private int IsFollowing = -1;
+    private int FollowedTransformId = -1;
 
     public override void Awake()
     {
@@ -24,7 +24,7 @@ public class FollowTransform : ExtendedBehaviour, IFollowTransform
 
     public void OnFollowTransformStart(Transform FollowTransform)
     {
-	if (-1 == IsFollowing)
+	if (-1 == FollowedTransformId)
 	{
 	    MyRigidbody2D.interpolation = RigidbodyInterpolation2D.Extrapolate;
 	    
@@ -32,7 +32,7 @@ public class FollowTransform : ExtendedBehaviour, IFollowTransform
 	    
 	    Transform.parent = FollowTransform;
 	    
-	    IsFollowing = FollowTransform.GetInstanceID();
+	    FollowedTransformId = FollowTransform.GetInstanceID();
 	}
     }
 
@@ -40,7 +40,7 @@ public class FollowTransform : ExtendedBehaviour, IFollowTransform
     {
 	// An exit from a different platform is ignored, so overlapping platforms don't drop the player
 	// from its current carrier.
-	if (IsFollowing == FlollowedTransform.GetInstanceID())
+	if (FollowedTransformId == FlollowedTransform.GetInstanceID())
 	{
 	    MyRigidbody2D.interpolation = RigidbodyInterpolation2D.Interpolate;
 
@@ -48,7 +48,7 @@ public class FollowTransform : ExtendedBehaviour, IFollowTransform
 	    
 	    Transform.parent = OriginalParentTransform;
 	    
-	    IsFollowing = -1;
+	    FollowedTransformId = -1;
 	}
     }
 }
