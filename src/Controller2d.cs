@@ -119,7 +119,7 @@ public class Controller2d : EventListener, IWaterContactListener
 	    // Partial stick input slows the run animation by the square root of the deflection. For
 	    // example, 0.25 plays at speed 0.5, while anything at or below 0.1 or at or above 0.9
 	    // plays at full speed.
-	    MyAnimator.speed =  ((Movement < 0.9) && (Movement > 0.1))? (float)Math.Sqrt((double)Movement) : 1;
+	    MyAnimator.speed =  ((Movement < 0.9) && (Movement > 0.1))? (float)Math.Sqrt(Movement) : 1;
 	}
 	else MyAnimator.speed = 1;
 

@@ -64,7 +64,7 @@ public class GUI_Pagination : ExtendedBehaviour {
             if ( null == _MaxPage ) {
                 // Rounds up, for example 25 items at 10 per page gives 3 pages; a PerPage of 0
                 // makes the float division infinite.
-                _MaxPage = (int)System.Math.Ceiling((double)((float)ItemCount / (float)PerPage));
+                _MaxPage = (int)System.Math.Ceiling((float)ItemCount / PerPage);
             }
             return _MaxPage.Value;
         }

@@ -212,7 +212,7 @@ public class Player : Unit
 	GameManager.InputAllowed = false;
 
 	MyRigidbody2D.velocity = Vector3.zero;
-	RaiseEvent(EventManager.Events.HandheldVibrate, (int)100);
+	RaiseEvent(EventManager.Events.HandheldVibrate, 100);
 
 	if (null != LastDamage)
 	{

@@ -54,7 +54,7 @@ namespace Extentions
 				{
 					// Example: start size 20 with a 64x32 image; at size 15 the scale is 0.75 and
 					// 48x24 is added to the text size.
-					float Scale = (float) FontStyle.fontSize / (float) StartFontSize;
+					float Scale = (float) FontStyle.fontSize / StartFontSize;
 					ScaledImageSize = StartImageSize * Scale; 
 					TextSize += ScaledImageSize;
 				}

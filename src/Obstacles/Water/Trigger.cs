@@ -17,7 +17,7 @@ namespace Obstacles.Water
                 if (null == _BubblesParticalSystem)
                 {
                     // The bubble object is created on first use and dropped on respawn.
-                    _BubblesParticalSystem = (Instantiate(BubblesPrefab) as GameObject)
+                    _BubblesParticalSystem = Instantiate(BubblesPrefab)
                         .GetComponent<ParticleEmitter>();
                 }
 
