@@ -21,10 +21,8 @@ public class InitializerPlant : ExtendedBehaviour
     {
 	base.Start();
 
-	Player.Characters Character = Player.Character;
-
 	// Any character other than Evy falls back to Ivy.
-	if (Player.Characters.Evy == Character)	RendererEvy.SetActive(true);
+	if (Player.Characters.Evy == Player.Character)	RendererEvy.SetActive(true);
 	else						RendererIvy.SetActive(true);
 
 	StartCoroutine(InitializePlayer());

@@ -106,8 +106,6 @@ public class Player : Unit
 	RendererEvy.SetActive(false);
 	RendererIvy.SetActive(false);
 
-	Player.Characters Character = Player.Character;
-
 	if (Player.Characters.Evy == Character)
 	{
 	    RendererEvy.SetActive(true);

@@ -52,7 +52,6 @@ namespace GUI_Panels
         /// </summary>
         public void Persist()
         {
-            PersistManager PersistManager = this.GameManager.GetPersistManager();
             PersistManager.Data.Settings.SoundEffectsVolume = SoundEffectsVolume.value;
             PersistManager.Data.Settings.MusicVolume = MusicVolume.value;
             PersistManager.Persist();
