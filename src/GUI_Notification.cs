@@ -42,7 +42,7 @@ public class GUI_Notification : GUIBehaviour
         }
         else if ( EventManager.Events.LevelComplete == TypeOfEvent || EventManager.Events.GameOver == TypeOfEvent || EventManager.Events.TimeOver == TypeOfEvent ) 
         {
-            MyAnimator.SetTrigger("Hide");
+            MyAnimator.SetTrigger(GameConstants.Animations.Triggers.Hide);
         }
     }
 
@@ -52,15 +52,15 @@ public class GUI_Notification : GUIBehaviour
         // animation can play before the new text appears.
         if ( Active )
         {
-            MyAnimator.SetTrigger("Hide");
+            MyAnimator.SetTrigger(GameConstants.Animations.Triggers.Hide);
             yield return new WaitForSeconds(1F);
         }
 
         Active = true;
         Text.text = Values.Text;
-        MyAnimator.SetTrigger("Show");
+        MyAnimator.SetTrigger(GameConstants.Animations.Triggers.Show);
         yield return new WaitForSeconds(Values.MaxTime);
-        MyAnimator.SetTrigger("Hide");
+        MyAnimator.SetTrigger(GameConstants.Animations.Triggers.Hide);
         // Active is cleared only after MaxTime, so a notification that does not replace the
         // current one stays blocked for the whole display.
         Active = false;

@@ -39,7 +39,7 @@ namespace GUI_Panels
                 Previous.Hide();
             }
             Current = this;
-            MyAnimator.SetTrigger("Show");
+            MyAnimator.SetTrigger(GameConstants.Animations.Triggers.Show);
 
             foreach ( GUI_PanelAbstract e in PanelScripts ) {
                 e.OnAfterShow();
@@ -57,7 +57,7 @@ namespace GUI_Panels
             // instance's hide hooks.
             if( null != Current ) {
                 OnBeforeHide();
-                Current.MyAnimator.SetTrigger("Hide");
+                Current.MyAnimator.SetTrigger(GameConstants.Animations.Triggers.Hide);
                 Current = null;
                 OnAfterHide();
             }

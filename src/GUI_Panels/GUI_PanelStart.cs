@@ -28,8 +28,8 @@ namespace GUI_Panels
             // With no current panel the navigation is hidden as this one appears.
             if (null == GUI_PanelAbstract.Current)
             {
-                Navigation.SetTrigger("Hide");
-                TabFlowerText.SetTrigger("Hide");
+                Navigation.SetTrigger(GameConstants.Animations.Triggers.Hide);
+                TabFlowerText.SetTrigger(GameConstants.Animations.Triggers.Hide);
             }
         }
 
@@ -46,8 +46,8 @@ namespace GUI_Panels
         {
             if (!GUI_PanelStart.Showing)
             {
-                Navigation.SetTrigger("Show");
-                TabFlowerText.SetTrigger("Show");
+                Navigation.SetTrigger(GameConstants.Animations.Triggers.Show);
+                TabFlowerText.SetTrigger(GameConstants.Animations.Triggers.Show);
             }
             if (this.GameManager.IsTouchEnabled && LoadingLevel && GameSettings.ShowHowToPlay)
             {
